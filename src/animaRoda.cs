@@ -1,0 +1,21 @@
+/*
+ * Spins the roda model about its local Y axis by the WheelCollider's rpm times deltaTime, so 120
+ * rpm in a 0.02 s frame turns it 2.4 degrees.
+ */
+using UnityEngine;
+
+public class animaRoda : MonoBehaviour {
+	public GameObject roda;
+	// Use this for initialization
+	void Start () {	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	void LateUpdate () {
+		float velAngular = gameObject.GetComponent<WheelCollider>().rpm; 
+		roda.transform.Rotate(0,velAngular*Time.deltaTime,0);
+	}
+}

@@ -1,0 +1,76 @@
+using UnityEngine;
+
+public class mostrarPontos : MonoBehaviour {
+   public GameObject pt25;
+   public GameObject pt100;
+   public GameObject pt200;
+   public GameObject pt50;
+   public GameObject pt250;
+   public GameObject pt500;
+   public GameObject pt10;
+   public GameObject pt40;
+   public GameObject pt80;
+   public GameObject pt2500;
+   public GameObject pt4000;
+   public GameObject pt5000;
+
+   // Use this for initialization
+   void Start() {
+      pt10 = (GameObject)Resources.Load("prefabs/pontos/10pt");
+      pt25 = (GameObject)Resources.Load("prefabs/pontos/25pt");
+      pt40 = (GameObject)Resources.Load("prefabs/pontos/40pt");
+      pt50 = (GameObject)Resources.Load("prefabs/pontos/50pt");
+      pt100 = (GameObject)Resources.Load("prefabs/pontos/100pt");
+      pt200 = (GameObject)Resources.Load("prefabs/pontos/200pt");
+      pt250 = (GameObject)Resources.Load("prefabs/pontos/250pt");
+      pt500 = (GameObject)Resources.Load("prefabs/pontos/500pt");
+      pt2500 = (GameObject)Resources.Load("prefabs/pontos/2500pt");
+      pt4000 = (GameObject)Resources.Load("prefabs/pontos/4000pt");
+      pt5000 = (GameObject)Resources.Load("prefabs/pontos/5000pt");
+   }
+
+   public void mostrarPt(int pts, Vector3 pos) {
+      switch (pts) {
+         case 10:
+            GameObject p = (GameObject)Instantiate(pt10);
+            p.transform.position = pos;
+            break;
+         case 25:
+            GameObject p1 = (GameObject)Instantiate(pt25);
+            p1.transform.position = pos;
+            break;
+         case 100:
+            GameObject p3 = (GameObject)Instantiate(pt100);
+            p3.transform.position = pos;
+            break;
+         case 200:
+            GameObject p6 = (GameObject)Instantiate(pt200);
+            p6.transform.position = pos;
+            break;
+         case 50:
+            GameObject p9 = (GameObject)Instantiate(pt50);
+            p9.transform.position = pos;
+            break;
+         case 250:
+            GameObject p12 = (GameObject)Instantiate(pt250);
+            p12.transform.position = pos;
+            break;
+         case 500:
+            GameObject p15 = (GameObject)Instantiate(pt500);
+            p15.transform.position = pos;
+            break;
+         case 2500:
+            GameObject p18 = (GameObject)Instantiate(pt2500);
+            p18.transform.position = pos;
+            break;
+         case 4000:
+            GameObject p21 = (GameObject)Instantiate(pt4000);
+            p21.transform.position = pos;
+            break;
+         case 5000:
+            GameObject p24 = (GameObject)Instantiate(pt5000);
+            p24.transform.position = pos;
+            break;
+      }
+   }
+}
