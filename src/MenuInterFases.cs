@@ -59,7 +59,7 @@ public class MenuInterFases : MonoBehaviour {
 			gameObject.GetComponent<publicidadeFullScrren>().StartFull();
 			timePublicidade=0;
 		}else{
-			timePublicidade+=Time.deltaTime;
+			timePublicidade+=Time.unscaledDeltaTime;
 		}
 	}
 	
