@@ -127,15 +127,18 @@ public static class Scenes {
 	}
 
 	// A waypoint named by its number: its trigger, light and sensor, the handle that a press drags, the arrow, the sparkles.
+	// It is turned half about X, the pose that a release in the open gives it (Quaternion(360,0,0,0)), so its handle
+	// faces the camera and its arrow shows above it.
 	static GameObject Waypoint(string name, float x, float y, GameObject parent) {
 		var pt = Obj(name, x, y, 0, parent);
+		pt.transform.localRotation = new Quaternion(1, 0, 0, 0);
 		Box(pt, 2, 2, 2, true);
 		pt.AddComponent<Light>();
 		pt.AddComponent<sensor>();
-		var handle = Obj("manipulador", 0, 0, -3, pt);
+		var handle = Obj("manipulador", 0, 0, 3, pt);
 		Art(handle, "manipulador");
 		Box(handle, 2.5f, 2.5f, 1, true);
-		Art(Obj("seta", 0, 1.5f, 0, pt), "seta");
+		Art(Obj("seta", 0, -1.5f, 0, pt), "seta");
 		var sparkles = Obj("SparkleParticles", 0, 0, 0, Obj("alvo", 0, 0, 0, pt));
 		sparkles.AddComponent<ParticleEmitter>();
 		sparkles.AddComponent<ParticleAnimator>();
@@ -196,8 +199,11 @@ public static class Scenes {
 		p.pt5_3 = Waypoint("pt5_3", 40, 16, root);
 		var subs = new GameObject[3];
 		var targets = new[] { p.pt5_1, p.pt5_2, p.pt5_3 };
+		var anchors = new[] { girar.p1, girar.p2, girar.p3 };
 		for (int k = 0; k < 3; k++) {
-			var sub = Obj("Missel", 0, 0, 0, Obj("MisselT" + (k + 1), 0, 0, 0, root));
+			// Each sits at its anchor from the start, clear of the lead's box.
+			Vector3 a = anchors[k].transform.localPosition;
+			var sub = Obj("Missel", a.x, a.y, a.z, Obj("MisselT" + (k + 1), 0, 0, 0, root));
 			Art(sub, "misselTriplo");
 			Box(sub, 1.5f, 1.5f, 1.5f);
 			Body(sub, true);
@@ -297,9 +303,10 @@ public static class Scenes {
 		Box(chao, 100000, 4);
 	}
 
+	// Targets are 6 deep, so the triple missile's riders, up to 3 off the plane, still strike them.
 	public static passarosZumbis Bird(string name, float x, float y) {
 		var go = Obj(name, x, y);
-		Box(go, 4, 4);
+		Box(go, 4, 4, 6);
 		Art(Obj("sprite", 0, 0, 0, go), "passaroZumbi");
 		var bird = go.AddComponent<passarosZumbis>();
 		bird.tempos = new[] { 0.3f, 0.3f, 0.3f, 0.3f };
@@ -311,7 +318,7 @@ public static class Scenes {
 	public static materialQuebrar Breakable(string name, float x, float y) {
 		var go = Obj(name, x, y);
 		Art(go, name + "0");
-		Box(go, 3, 6);
+		Box(go, 3, 6, 6);
 		var m = go.AddComponent<materialQuebrar>();
 		m.texturas = new Texture[] { Tex(name + "0"), Tex(name + "1"), Tex(name + "2") };
 		m.estilhaco = estilhaco;
@@ -319,8 +326,8 @@ public static class Scenes {
 		return m;
 	}
 
-	// Two planes carrying missiles: the first one's flies into a breakable and a bird, the second's blows up in the air
-	// over a kinematic crate.
+	// Two planes carrying missiles: the first one's flies into a breakable with a bird behind it, the second's blows up in
+	// the air over a kinematic crate.
 	static void Commercial() {
 		var cam = Obj("Main Camera", 30, 10, -10, null, "MainCamera");
 		cam.AddComponent<Camera>().orthographicSize = 20;
@@ -332,7 +339,7 @@ public static class Scenes {
 		Bird("passaro", 44, 5);
 		var alvo = Obj("alvo", 50, 5);
 		Plane("aviao1", 0, 5, 0.5f, alvo, 30);
-		var fisica = Obj("fisica", 20, 25, 0, null, "fisica");
+		var fisica = Obj("fisica", 32, 14, 0, null, "fisica");
 		Art(fisica, "caixa");
 		Box(fisica, 3, 3);
 		Body(fisica, true).useGravity = true;
@@ -347,6 +354,8 @@ public static class Scenes {
 		slide.tempParar = tempParar;
 		slide.velocidade = 10;
 		var m = Obj("missel", 0, -1.5f, 0, plane);
+		// A missile flies along its Y: this one points the way the plane goes.
+		m.transform.localRotation = Quaternion.Euler(0, 0, -90);
 		Art(m, "missel");
 		Box(m, 1, 2);
 		Body(m, true);

@@ -19,6 +19,7 @@ public class comercialMissel : MonoBehaviour {
 	public float tempoExplosao;
 	public GameObject exposao;
 	void Start () {
+		expl = (GameObject)Resources.Load("explosaoMissel");
 	}
 	
 	void Update () {

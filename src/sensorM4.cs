@@ -48,7 +48,7 @@ public class sensorM4 : MonoBehaviour {
 					col.gameObject.GetComponent<rotationM4>().i=(Convert.ToInt16(gameObject.name)+1);										 
 					GameObject.Find((Convert.ToInt16(gameObject.name)+1).ToString()).GetComponent<Light>().color = new Color(.78f,.058f,.086f,1);
 					GameObject.Find((Convert.ToInt16(gameObject.name)+1).ToString()).transform.GetChild(0).renderer.material.color = new Color(.78f,.058f,.086f,1);
-					GameObject.Find((Convert.ToInt16(gameObject.name)+1).ToString()).GetComponent<sensor>().piscar=true;	
+					GameObject.Find((Convert.ToInt16(gameObject.name)+1).ToString()).GetComponent<sensorM4>().piscar=true;	
 					Destroy(gameObject);
 				}else 
 				{
