@@ -142,16 +142,18 @@ public class MenuTests : Play {
 		Reload();
 		Assert.Equal(1, Saved("F005LED"));
 
-		// All four shots used with the first bird still up.
+		// All four shots used, all of them stones into the ground, with the birds still up.
 		log.Clear();
 		Level("click 450 90");
+		Camera.main.GetComponent<estl>().tiros[2] = 0;
+		Camera.main.GetComponent<estl>().tiros[3] = 0;
+		for (int shot = 1; shot < 4; shot++) {
+			Reload();
+			GroundShot();
+		}
 		Reload();
-		GroundShot();
-		Reload();
-		Do("click 400 234", "wait 3");
-		Reload();
-		Do("click 400 234", "wait 8", "click 420 234", "wait 0.1");
-		Assert.True(Find("passaro1"));
+		Do("wait 0.1");
+		Assert.True(Find("passaro1") && Find("passaro2"));
 		Assert.True(Logged("sound: NaoPassaFase"));
 		Assert.False(Logged("PASSOU"));
 		Assert.Equal(0, Drawn("menuProximaFase") + Drawn("menuResumeFase"));
