@@ -173,6 +173,5 @@ namespace UnityEngine {
 	public static class Random {
 		internal static System.Random source = new System.Random();
 		public static int Range(int min, int max) => max > min ? source.Next(min, max) : min;
-		public static float Range(float min, float max) => min + (float)source.NextDouble() * (max - min);
 	}
 }

@@ -68,7 +68,6 @@ namespace UnityEngine {
 	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour {
-		public AudioClip clip;
 		public float volume = 1;
 		public bool playOnAwake = true;
 		public bool isPlaying { get; private set; }

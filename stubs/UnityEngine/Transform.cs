@@ -41,7 +41,6 @@ namespace UnityEngine {
 			value?.children.Add(this);
 		}
 
-		public int childCount => children.Count;
 		public int GetChildCount() => children.Count;
 		public Transform GetChild(int index) => children[index];
 		public Transform FindChild(string name) => children.Find(c => c.name == name);
