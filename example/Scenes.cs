@@ -146,7 +146,7 @@ public static class Scenes {
 	}
 
 	// The missile that a press launches: a kinematic body with its fire and smoke as the first child's children.
-	static GameObject Launcher(GameObject parent) {
+	public static GameObject Launcher(GameObject parent) {
 		var m = Obj("Missel", 0, 0, 0, parent);
 		Art(m, "missel");
 		Box(m, 2, 3, 2);
@@ -353,15 +353,10 @@ public static class Scenes {
 		slide.parar = true;
 		slide.tempParar = tempParar;
 		slide.velocidade = 10;
-		var m = Obj("missel", 0, -1.5f, 0, plane);
+		var m = Launcher(plane);
+		m.transform.localPosition = new Vector3(0, -1.5f, 0);
 		// A missile flies along its Y: this one points the way the plane goes.
 		m.transform.localRotation = Quaternion.Euler(0, 0, -90);
-		Art(m, "missel");
-		Box(m, 1, 2);
-		Body(m, true);
-		var fogo = Obj("fogo", 0, -1, 0, m);
-		Obj("fumaca", 0, 0, 0, fogo).AddComponent<ParticleEmitter>();
-		Obj("chama", 0, 0, 0, fogo).AddComponent<ParticleEmitter>();
 		var missel = m.AddComponent<comercialMissel>();
 		missel.enabled = false;
 		missel.alvo = alvo;

@@ -111,12 +111,9 @@ public class MissileTests : Play {
 	public void M4MissileTakesEachWaypointsNumberAndExplodes() {
 		Do("load FASE001");
 		var root = Scenes.Obj("M4", 200, 60);
-		var m = Scenes.Obj("missel", 0, 0, 0, root);
-		Scenes.Box(m, 2, 3);
-		Scenes.Body(m, false);
-		var fogo = Scenes.Obj("fogo", 0, -1.5f, 0, m);
-		Scenes.Obj("fumaca", 0, 0, 0, fogo).AddComponent<ParticleEmitter>();
-		Scenes.Obj("chama", 0, 0, 0, fogo).AddComponent<ParticleEmitter>();
+		var m = Scenes.Launcher(root);
+		m.rigidbody.isKinematic = false;
+		var fogo = m.transform.GetChild(0);
 		var wps = Enumerable.Range(0, 3).Select(n => {
 			var wp = Scenes.Obj(n.ToString(), 0, 7 + n * 10, 0, root);
 			Scenes.Box(wp, 2, 2, 2, true);
