@@ -70,9 +70,10 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public float volume = 1;
 		public bool playOnAwake = true;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; Debug.Log("sound: " + name); }
-		public void Stop() => isPlaying = false;
+		// A sound has no length here: it is over once the frame in which it played has ended.
+		public bool isPlaying => Host.playing.Contains(this);
+		public void Play() { Host.playing.Add(this); Debug.Log("sound: " + name); }
+		public void Stop() => Host.playing.Remove(this);
 	}
 
 	public class Camera : Behaviour {
