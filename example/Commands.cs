@@ -88,6 +88,8 @@ public static class Commands {
 				Material m = renderer.sharedMaterial;
 				line += " " + Name(m.mainTexture);
 				if (m.color.r != 1 || m.color.g != 1 || m.color.b != 1) line += " " + m.color;
+				if (m.mainTextureOffset != Vector3.zero) line += " offset " + m.mainTextureOffset;
+				if (m.mainTextureScale != new Vector3(1, 1, 0)) line += " scale " + m.mainTextureScale;
 			}
 			lines.Add(line);
 		}

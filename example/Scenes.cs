@@ -93,7 +93,9 @@ public static class Scenes {
 		radar.AddComponent<ParticleEmitter>();
 		var tela = Asset("prefabs/TelaLoading", new GameObject("TelaLoading"));
 		tela.transform.position = new Vector3(0.5f, 0.5f, 0);
-		tela.AddComponent<GUITexture>();
+		var telaTexture = tela.AddComponent<GUITexture>();
+		telaTexture.texture = Tex("TelaLoading");
+		telaTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
 
 		poeira = Picture("poeira");
 		morte = Picture("Morte");

@@ -229,7 +229,7 @@ public class LevelTests : Play {
 		Hit(22, 16, 35);
 		Assert.Equal(0, Row(), 3);
 		Assert.Equal(30, bird.ferirGrave);
-		Assert.Contains("sound: somMorte", log);
+		Assert.Equal(2, log.Count(l => l == "sound: somMorte"));
 		Hit(22, 16, 35);
 		Assert.False(bird);
 		Assert.Equal(50, movCam.pontosFase);
