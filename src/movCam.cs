@@ -731,7 +731,7 @@ public class movCam : MonoBehaviour {
 				
 				
 				if (GUI.Button (new Rect(0,Screen.height - Screen.height / 12,Screen.width / 18,Screen.height / 12.5f), imgZoomMais, stPontos)) {
-				if(GetComponent<Camera>().orthographicSize - zoom > zoomMinimo){
+				if(GetComponent<Camera>().orthographicSize + zoom > zoomMinimo){
 				zoom -= 3f;
 				
 				}

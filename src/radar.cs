@@ -11,6 +11,7 @@ public class radar : MonoBehaviour {
 		texturas=GameObject.FindGameObjectsWithTag("PLANO_1");
 		if (texturas.GetLength(0)==0){
 			Destroy(this);
+			return;
 		}
 		animRadar=(GameObject) Resources.Load("prefabs/radarNoturno");
 		aninClone=(GameObject)Instantiate(animRadar,GameObject.Find("posTiro").transform.position,GameObject.Find("posTiro").transform.rotation);

@@ -89,7 +89,7 @@ public class rotation : MonoBehaviour {
 		 
 		GameObject.Find("Main Camera").GetComponent<movCam>().alvoExplodiu=true;
 		GameObject.Find("Main Camera").GetComponent<movCam>().recarregar=true;
-		if(M1==null && M2==null || M3==null){
+		if(M1==null && M2==null && M3==null){
 			GameObject.Find("Main Camera").GetComponent<movCam>().idAlvo=id;
 			GameObject g=new GameObject("alvoMissel");
 			g.transform.position=this.transform.position;

@@ -55,7 +55,8 @@ public class sensorM4 : MonoBehaviour {
 					/*------ destrói as referências -------*/
 					Destroy(gameObject);				
 					/*------ ativa a animação final --------*/
-					col.gameObject.GetComponent<rotation>().PersegPtsIndi();
+					if(col.gameObject.GetComponent<rotation>())
+						col.gameObject.GetComponent<rotation>().PersegPtsIndi();
 				}
 			}
 		}//--- fim do OnTriggerEnter

@@ -171,6 +171,11 @@ public class LevelTests : Play {
 		Until(() => !radar);
 		Assert.Null(Find("Main Camera").GetComponent<radar>());
 		Assert.InRange(plano.color.r, 1.07f, 1.1f);
+
+		// With no PLANO_1 object left, the radar goes at once and leaves no animation behind.
+		foreach (var p in GameObject.FindGameObjectsWithTag("PLANO_1")) p.tag = "Untagged";
+		Do("click 20 100", "wait 0.1");
+		Assert.Null(Find("radarNoturno(Clone)"));
 	}
 
 	[Fact]
@@ -280,6 +285,13 @@ public class LevelTests : Play {
 		past = Size;
 		Do("click 20 60", "wait 1");
 		Assert.Equal(past, Size);
+	}
+
+	[Fact]
+	public void ZoomInClicksInARowStopWithinAStepOfTheMinimum() {
+		Open();
+		Do(Enumerable.Repeat("click 20 20", 6).Append("wait 3").ToArray());
+		Assert.InRange(Size, Cam.zoomMinimo - 3.9f, Cam.zoomMinimo);
 	}
 
 	[Fact]

@@ -106,7 +106,7 @@ public class MissileTests : Play {
 		Assert.Equal(Host.Objects().Last(o => o.name == "alvoMissel"), Cam.AlvoAtual);
 	}
 
-	// The M4 missile has no scene: the host's part builds it and waypoints 0 to 2, with a board before the last.
+	// The M4 missile has no scene: the host's part builds it and waypoints 0 to 2, the last one last, with a board past it.
 	[Fact]
 	public void M4MissileTakesEachWaypointsNumberAndExplodes() {
 		Do("load FASE001");
@@ -121,7 +121,8 @@ public class MissileTests : Play {
 			Scenes.Art(Scenes.Obj("seta", 0, 1.5f, 0, wp), "seta");
 			return wp.AddComponent<sensorM4>();
 		}).ToArray();
-		var board = Scenes.Breakable("tabua", 200, 82);
+		wps[2].ultimo = true;
+		var board = Scenes.Breakable("tabua", 200, 92);
 		var flight = m.AddComponent<rotationM4>();
 		flight.alvos = wps.Select(w => w.gameObject).ToArray();
 
@@ -131,7 +132,7 @@ public class MissileTests : Play {
 		Assert.Equal(new Color(.78f, .058f, .086f, 1), wps[2].GetComponent<Light>().color);
 		Assert.InRange(lights.Max(), 7.9f, 8.1f);
 		Assert.True(lights.Last() < lights.Max());
-		Do("wait 0.3");
+		Do("wait 0.6");
 		Assert.False(board);
 		Assert.False(root);
 		Assert.False(fogo.transform.parent);
@@ -229,6 +230,14 @@ public class MissileTests : Play {
 		Assert.False(pts[1]);
 		Assert.Null(Find("misselAlvoAtivo"));
 		Assert.All(riders, r => Assert.True(r.seguir));
+
+		// The lead blowing up while a rider still flies hands the camera no marker.
+		flight.M3 = null;
+		flight.tempoVida = -1;
+		flight.enabled = true;
+		Do("wait 0.02");
+		Assert.False(flight);
+		Assert.Null(Find("alvoMissel"));
 	}
 
 	[Fact]
