@@ -77,7 +77,7 @@ public static class Scenes {
 		foreach (var name in new[] { "raiosArma", "raiosArmaAzul", "vacuo", "alvoZumbi", "misselAlvoAtivo", "misselAlvoStandyBy" })
 			Asset("prefabs/" + name, Picture(name));
 		Asset("explosaoMissel", Picture("explosaoMissel"));
-		foreach (var pts in new[] { 10, 25, 40, 50, 100, 200, 250, 500, 2500, 4000, 5000 }) {
+		foreach (var pts in new[] { 10, 25, 40, 50, 80, 100, 200, 250, 500, 2500, 4000, 5000 }) {
 			var p = Picture(pts + "pt");
 			p.AddComponent<movPontos>();
 			Asset("prefabs/pontos/" + pts + "pt", p);
@@ -104,7 +104,7 @@ public static class Scenes {
 		ledVerde = Picture("LedVerde");
 		ledVerde.tag = "LED";
 		somMorte = Host.Prefab(new GameObject("somMorte"));
-		Sound(somMorte, true);
+		Sound(somMorte, false);
 		somQuebrar = Host.Prefab(new GameObject("somQuebrar"));
 		Sound(somQuebrar, true);
 

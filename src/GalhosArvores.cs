@@ -28,9 +28,9 @@ public class GalhosArvores : MonoBehaviour {
 		if(credito >10){
 			if(!colisor.gameObject.GetComponent<GalhosArvores>()){
 				
-				// Speeds below nivel3 (45) give the largest burst (4), credit -10 and volume 0.7;
-				// 45 and above take the last branch with 2 particles.
-				if(nivel3 > colisor.relativeVelocity.magnitude){
+				// Speeds over nivel3 (45) give the largest burst (4), credit -10 and volume 0.7; over
+				// nivel2 (30), 3 particles; slower ones take the last branch with 2 particles.
+				if(nivel3 < colisor.relativeVelocity.magnitude){
 					// Emission counts are written on folhas itself before cloning, so the clone
 					// takes these counts.
 					folhas.GetComponent<ParticleEmitter>().minEmission= qtdnivel3;
@@ -38,7 +38,7 @@ public class GalhosArvores : MonoBehaviour {
 					Instantiate(folhas, gameObject.transform.position + new Vector3(0,0,-20), gameObject.transform.rotation);
 					credito=-10;
 					executaSom (0.7f);
-				}else if(nivel2 > colisor.relativeVelocity.magnitude){
+				}else if(nivel2 < colisor.relativeVelocity.magnitude){
 					folhas.GetComponent<ParticleEmitter>().minEmission= qtdnivel2;
 					folhas.GetComponent<ParticleEmitter>().maxEmission= qtdnivel2;
 					Instantiate(folhas, gameObject.transform.position + new Vector3(0,0,-20), gameObject.transform.rotation);

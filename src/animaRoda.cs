@@ -1,6 +1,6 @@
 /*
- * Spins the roda model about its local Y axis by the WheelCollider's rpm times deltaTime, so 120
- * rpm in a 0.02 s frame turns it 2.4 degrees.
+ * Spins the roda model about its local Y axis at the WheelCollider's rpm (6 degrees a second for
+ * each rpm), so 120 rpm in a 0.02 s frame turns it 14.4 degrees.
  */
 using UnityEngine;
 
@@ -16,6 +16,6 @@ public class animaRoda : MonoBehaviour {
 	}
 	void LateUpdate () {
 		float velAngular = gameObject.GetComponent<WheelCollider>().rpm; 
-		roda.transform.Rotate(0,velAngular*Time.deltaTime,0);
+		roda.transform.Rotate(0,velAngular*6*Time.deltaTime,0);
 	}
 }

@@ -8,6 +8,7 @@ public class materialQuebrar : MonoBehaviour {
    public float PequenoDano = 30;
    public Texture[] texturas = new Texture[3];
    public int ptGanhos = 50;
+   private bool destruido;
 
    // Use this for initialization
    void Start() {
@@ -15,6 +16,8 @@ public class materialQuebrar : MonoBehaviour {
    }
 
    public void destruir() {
+      if (destruido) return;
+      destruido = true;
       Destroy(gameObject);
       gameObject.gameObject.transform.renderer.material.mainTexture = texturas[2];
       GameObject.Find("Main Camera").GetComponent<mostrarPontos>().mostrarPt(ptGanhos, new Vector3(transform.position.x, transform.position.y, transform.position.z - 5));

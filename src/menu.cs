@@ -98,7 +98,7 @@ public class menu : MonoBehaviour {
 
    void LateUpdate() {
       float iDistRaycast = 50;
-      if (Input.touchCount > 0 || Input.GetMouseButton(0)) {
+      if ((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetKeyDown(KeyCode.Mouse0)) {
          RaycastHit hit2 = new RaycastHit();
          Ray ray = Camera.main.ScreenPointToRay(Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition);
          p = ray.origin + ray.direction * iDistRaycast * 10;

@@ -27,6 +27,7 @@ public class mostrarPontos : MonoBehaviour {
       pt2500 = (GameObject)Resources.Load("prefabs/pontos/2500pt");
       pt4000 = (GameObject)Resources.Load("prefabs/pontos/4000pt");
       pt5000 = (GameObject)Resources.Load("prefabs/pontos/5000pt");
+      pt80 = (GameObject)Resources.Load("prefabs/pontos/80pt");
    }
 
    public void mostrarPt(int pts, Vector3 pos) {
@@ -70,6 +71,14 @@ public class mostrarPontos : MonoBehaviour {
          case 5000:
             GameObject p24 = (GameObject)Instantiate(pt5000);
             p24.transform.position = pos;
+            break;
+         case 40:
+            GameObject p27 = (GameObject)Instantiate(pt40);
+            p27.transform.position = pos;
+            break;
+         case 80:
+            GameObject p30 = (GameObject)Instantiate(pt80);
+            p30.transform.position = pos;
             break;
       }
    }

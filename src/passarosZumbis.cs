@@ -23,6 +23,7 @@ public class passarosZumbis : MonoBehaviour {
 	
 	public GameObject somMorte;
 	public AudioSource somCorriqueiro;
+	private bool morto;
 	// Use this for initialization
 	void Start () {
 		
@@ -42,6 +43,8 @@ public class passarosZumbis : MonoBehaviour {
 	
 	public void mortePassaro(){
 
+				if(morto) return;
+				morto = true;
 				Destroy(this.gameObject);
 
 				if((Object)somMorte){
@@ -82,8 +85,8 @@ public class passarosZumbis : MonoBehaviour {
 			
 			atualizaSprite();
 		
-			if(!somMorte.GetComponent<AudioSource>().isPlaying){
-				somMorte.GetComponent<AudioSource>().Play();
+			if((Object)somMorte && !somMorte.GetComponent<AudioSource>().isPlaying){
+				((GameObject)Instantiate(somMorte,transform.position,transform.rotation)).GetComponent<AudioSource>().Play();
 				}
 			
 
@@ -95,8 +98,8 @@ public class passarosZumbis : MonoBehaviour {
 		
 		atualizaSprite();
 		
-		if(!somMorte.GetComponent<AudioSource>().isPlaying){
-				somMorte.GetComponent<AudioSource>().Play();
+		if((Object)somMorte && !somMorte.GetComponent<AudioSource>().isPlaying){
+				((GameObject)Instantiate(somMorte,transform.position,transform.rotation)).GetComponent<AudioSource>().Play();
 				}
 	
 		}

@@ -174,11 +174,11 @@ public class posicionarPontos : MonoBehaviour {
 			
 		}
 			Destroy(start);      
-			Instantiate(cadeado,pt1.transform.position+new Vector3(0,5,0),new Quaternion(0,0,0,0));
-			Instantiate(cadeado,pt2.transform.position+new Vector3(0,5,0),new Quaternion(0,0,0,0));
-			Instantiate(cadeado,pt3.transform.position+new Vector3(0,5,0),new Quaternion(0,0,0,0));
-			Instantiate(cadeado,pt4.transform.position+new Vector3(0,5,0),new Quaternion(0,0,0,0));
-			Instantiate(cadeado,pt5.transform.position+new Vector3(0,5,0),new Quaternion(0,0,0,0));
+			Instantiate(cadeado,pt1.transform.position+new Vector3(0,5,0),Quaternion.identity);
+			Instantiate(cadeado,pt2.transform.position+new Vector3(0,5,0),Quaternion.identity);
+			Instantiate(cadeado,pt3.transform.position+new Vector3(0,5,0),Quaternion.identity);
+			Instantiate(cadeado,pt4.transform.position+new Vector3(0,5,0),Quaternion.identity);
+			Instantiate(cadeado,pt5.transform.position+new Vector3(0,5,0),Quaternion.identity);
 			GameObject[] meteors;
 			meteors = GameObject.FindGameObjectsWithTag("alvoMissel");
 			
@@ -187,20 +187,20 @@ public class posicionarPontos : MonoBehaviour {
 			}
 			Destroy(this);
 		try{
-			GameObject Missel  = (GameObject)Instantiate(Resources.Load("prefabs/misselAlvoAtivo"),pt1.transform.position+new Vector3(0,3,0),new Quaternion(0,0,0,0));
+			GameObject Missel  = (GameObject)Instantiate(Resources.Load("prefabs/misselAlvoAtivo"),pt1.transform.position+new Vector3(0,3,0),Quaternion.identity);
 			Missel.gameObject.transform.position = pt1.transform.position;
 			Missel.gameObject.transform.parent = GameObject.Find("tiro").gameObject.transform;
 			Missel.gameObject.name= "misselAlvoAtivo";
-			Missel  = (GameObject)Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"),pt2.transform.position+new Vector3(0,0,0),new Quaternion(0,0,0,0));
+			Missel  = (GameObject)Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"),pt2.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			Missel.gameObject.transform.parent = pt2.transform;
 			Missel.gameObject.name= "misselAlvoStandyBy1";
-			Missel  = (GameObject)Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"),pt3.transform.position+new Vector3(0,0,0),new Quaternion(0,0,0,0));
+			Missel  = (GameObject)Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"),pt3.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			Missel.gameObject.transform.parent = pt3.transform;
 			Missel.gameObject.name= "misselAlvoStandyBy2";
-			Missel  = (GameObject)Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"),pt4.transform.position+new Vector3(0,0,0),new Quaternion(0,0,0,0));
+			Missel  = (GameObject)Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"),pt4.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			Missel.gameObject.transform.parent = pt4.transform;
 			Missel.gameObject.name= "misselAlvoStandyBy3";
-			Missel  = (GameObject)Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"),pt5.transform.position+new Vector3(0,0,0),new Quaternion(0,0,0,0));
+			Missel  = (GameObject)Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"),pt5.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			Missel.gameObject.transform.parent = pt5.transform;
 			Missel.gameObject.name= "misselAlvoStandyBy4";
 		}catch(UnityException e){

@@ -203,40 +203,40 @@ public class posicionarPontosTriplo : MonoBehaviour {
 			GameObject.Find("Main Camera").GetComponent<ultimosPts>().pt5_2=pt5_2.transform.position;
 			GameObject.Find("Main Camera").GetComponent<ultimosPts>().pt5_3=pt5_3.transform.position;
 		}catch {}
-		Instantiate(cadeado, pt1.transform.position+new Vector3(0,3,0),new Quaternion(0,0,0,0));
-		Instantiate(cadeado, pt2.transform.position+new Vector3(0,3,0),new Quaternion(0,0,0,0));
-		Instantiate(cadeado, pt3.transform.position+new Vector3(0,3,0),new Quaternion(0,0,0,0));
-		Instantiate(cadeado, pt4.transform.position+new Vector3(0,3,0),new Quaternion(0,0,0,0));
-		Instantiate(cadeado, pt5_1.transform.position+new Vector3(0,3,0),new Quaternion(0,0,0,0));
-		Instantiate(cadeado, pt5_2.transform.position+new Vector3(0,3,0),new Quaternion(0,0,0,0));
-		Instantiate(cadeado, pt5_3.transform.position+new Vector3(0,3,0),new Quaternion(0,0,0,0));
+		Instantiate(cadeado, pt1.transform.position+new Vector3(0,3,0),Quaternion.identity);
+		Instantiate(cadeado, pt2.transform.position+new Vector3(0,3,0),Quaternion.identity);
+		Instantiate(cadeado, pt3.transform.position+new Vector3(0,3,0),Quaternion.identity);
+		Instantiate(cadeado, pt4.transform.position+new Vector3(0,3,0),Quaternion.identity);
+		Instantiate(cadeado, pt5_1.transform.position+new Vector3(0,3,0),Quaternion.identity);
+		Instantiate(cadeado, pt5_2.transform.position+new Vector3(0,3,0),Quaternion.identity);
+		Instantiate(cadeado, pt5_3.transform.position+new Vector3(0,3,0),Quaternion.identity);
 		try{
-			GameObject clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoAtivo"), pt1.transform.position+new Vector3(0,3,0),new Quaternion(0,0,0,0));
+			GameObject clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoAtivo"), pt1.transform.position+new Vector3(0,3,0),Quaternion.identity);
 			clo.gameObject.transform.position=pt1.transform.position;
 			clo.gameObject.transform.parent=GameObject.Find("tiro").gameObject.transform;
 			clo.gameObject.name="misselAlvoAtivo";
 			
-			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), pt2.transform.position+new Vector3(0,0,0),new Quaternion(0,0,0,0));
+			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), pt2.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			clo.gameObject.transform.parent=pt2.transform;
 			clo.gameObject.name="misselAlvoStandyBy1";
 			
-			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), pt3.transform.position+new Vector3(0,0,0),new Quaternion(0,0,0,0));
+			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), pt3.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			clo.gameObject.transform.parent=pt3.transform;
 			clo.gameObject.name="misselAlvoStandyBy2";
 			
-			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), pt4.transform.position+new Vector3(0,0,0),new Quaternion(0,0,0,0));
+			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), pt4.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			clo.gameObject.transform.parent=pt4.transform;
 			clo.gameObject.name="misselAlvoStandyBy3";
 			
-			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), s_1.transform.position+new Vector3(0,0,0),new Quaternion(0,0,0,0));
+			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), s_1.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			clo.gameObject.transform.parent=s_1.transform;
 			clo.gameObject.name="misselAlvoStandyBy4";
 			
-			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), s_2.transform.position+new Vector3(0,0,0),new Quaternion(0,0,0,0));
+			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), s_2.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			clo.gameObject.transform.parent=s_2.transform;
 			clo.gameObject.name="misselAlvoStandyBy4";
 			
-			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), s_3.transform.position+new Vector3(0,0,0),new Quaternion(0,0,0,0));
+			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), s_3.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			clo.gameObject.transform.parent=s_3.transform;
 			clo.gameObject.name="misselAlvoStandyBy4";
 		}catch (UnityException e){

@@ -234,7 +234,7 @@ public class LevelTests : Play {
 		Hit(22, 16, 35);
 		Assert.Equal(0, Row(), 3);
 		Assert.Equal(30, bird.ferirGrave);
-		Assert.Equal(2, log.Count(l => l == "sound: somMorte"));
+		Assert.Equal(2, log.Count(l => l == "sound: somMorte(Clone)"));
 		Hit(22, 16, 35);
 		Assert.False(bird);
 		Assert.Equal(50, movCam.pontosFase);

@@ -199,7 +199,7 @@ public class MachinePropsTests : PropsTests {
 		a.roda = Scenes.Obj("roda", 100, 30);
 		Do("wait 0.1");
 		Assert.Equal(3, wheel.brakeTorque);
-		Near(Quaternion.Euler(0, 6, 0) * Vector3.forward, a.roda.transform.rotation * Vector3.forward);
+		Near(Quaternion.Euler(0, 36, 0) * Vector3.forward, a.roda.transform.rotation * Vector3.forward);
 	}
 
 	[Fact]
@@ -261,10 +261,10 @@ public class FallingPropsTests : PropsTests {
 	}
 
 	[Fact]
-	public void ASlowHitDropsFourLeavesLoudly() {
+	public void AFastHitDropsFourLeavesLoudly() {
 		var galho = Branch("galho", 100);
 		var pedra = Mover("pedra", 100, 30);
-		pedra.rigidbody.velocity = new Vector3(0, -10, 0);
+		pedra.rigidbody.velocity = new Vector3(0, -50, 0);
 		Strike(pedra, galho);
 		var folhas = GameObject.Find("folhas(Clone)");
 		Near(new Vector3(100, 10, -20), folhas.transform.position);
@@ -274,10 +274,10 @@ public class FallingPropsTests : PropsTests {
 	}
 
 	[Fact]
-	public void AFastHitDropsTwoLeavesThenFourHitsAreSilent() {
+	public void ASlowHitDropsTwoLeavesThenFourHitsAreSilent() {
 		var galho = Branch("galho", 100);
 		var pedra = Mover("pedra", 100, 30);
-		pedra.rigidbody.velocity = new Vector3(0, -50, 0);
+		pedra.rigidbody.velocity = new Vector3(0, -10, 0);
 		Strike(pedra, galho);
 		Assert.Equal(2, GameObject.Find("folhas(Clone)").GetComponent<ParticleEmitter>().maxEmission);
 		Assert.Equal(0.25f, GameObject.Find("somGalho(Clone)").GetComponent<AudioSource>().volume);
