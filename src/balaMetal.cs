@@ -23,7 +23,7 @@ public class balaMetal : MonoBehaviour {
 			ima_ativado = true;
 			enabled = false;
 			transform.LookAt(transform.position);
-			GameObject me = (GameObject) Instantiate((GameObject) Resources.Load("prefabs/OndaIma 1"));
+			GameObject me = (GameObject) Instantiate(Resources.Load("prefabs/OndaIma 1"));
 			me.GetComponent<lookTeste>().inicia(transform.position);
 			GameObject.Find("Main Camera").GetComponent<movCam>().seguirIma = false;
 		}

@@ -144,7 +144,7 @@ public class estl : MonoBehaviour {
          if (tempFimFase > 3f) {
             //botao de menu
             GUIStyle gsmenu = new GUIStyle();
-            if (GUI.Button(new Rect(0, 0, Screen.width / 12, Screen.height / 6), (Texture)txMenu, gsmenu)) {
+            if (GUI.Button(new Rect(0, 0, Screen.width / 12, Screen.height / 6), txMenu, gsmenu)) {
                MenuInterFases.pause = true;
                MenuInterFases.proximo = false;
                gameObject.AddComponent<MenuInterFases>();
@@ -157,7 +157,7 @@ public class estl : MonoBehaviour {
             GUIStyle gs = new GUIStyle();
             foreach (int t in tiros) {
                if (p > contTiro) {
-                  GUI.Box(new Rect((float)(Screen.width / 20 / 4 * -1), (float)(Screen.height / 16 * (3 + p)), Screen.width / 16, Screen.height / 10), imagesTiro[t], gs);
+                  GUI.Box(new Rect(Screen.width / 20 / 4 * -1, Screen.height / 16 * (3 + p), Screen.width / 16, Screen.height / 10), imagesTiro[t], gs);
                }
                p += 1;
             }

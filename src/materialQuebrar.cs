@@ -19,7 +19,7 @@ public class materialQuebrar : MonoBehaviour {
       if (destruido) return;
       destruido = true;
       Destroy(gameObject);
-      gameObject.gameObject.transform.renderer.material.mainTexture = texturas[2];
+      gameObject.transform.renderer.material.mainTexture = texturas[2];
       GameObject.Find("Main Camera").GetComponent<mostrarPontos>().mostrarPt(ptGanhos, new Vector3(transform.position.x, transform.position.y, transform.position.z - 5));
       movCam.pontosFase += ptGanhos;
 
@@ -32,7 +32,7 @@ public class materialQuebrar : MonoBehaviour {
       if (som) {
          Instantiate(som, transform.position, transform.rotation);
       } else {
-         print(gameObject.gameObject.transform.name + " - sem som");
+         print(gameObject.transform.name + " - sem som");
       }
    }
 
@@ -41,9 +41,9 @@ public class materialQuebrar : MonoBehaviour {
       if (colisor.relativeVelocity.magnitude > Destruicao) {
          destruir();
       } else if (colisor.relativeVelocity.magnitude > Desgastar) {
-         gameObject.gameObject.transform.renderer.material.mainTexture = texturas[2];
+         gameObject.transform.renderer.material.mainTexture = texturas[2];
       } else if (colisor.relativeVelocity.magnitude > PequenoDano) {
-         gameObject.gameObject.transform.renderer.material.mainTexture = texturas[1];
+         gameObject.transform.renderer.material.mainTexture = texturas[1];
       }
    }
 }

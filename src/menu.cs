@@ -115,11 +115,11 @@ public class menu : MonoBehaviour {
                return;
             } else if (hit2.transform.tag == "botao") {
                //é liberado
-               if (PlayerPrefs.GetInt("F0" + hit2.transform.name.ToString().PadLeft(2, '0') + "LIB", 0) == 1 || hit2.transform.name == "32" || hit2.transform.name == "1") {
+               if (PlayerPrefs.GetInt("F0" + hit2.transform.name.PadLeft(2, '0') + "LIB", 0) == 1 || hit2.transform.name == "32" || hit2.transform.name == "1") {
                   if (Convert.ToInt16(hit2.transform.name) < liberar) {
                      //liberado
                      MenuInterFases.iniciaLoading();
-                     Application.LoadLevel("FASE0" + hit2.transform.name.ToString().PadLeft(2, '0'));
+                     Application.LoadLevel("FASE0" + hit2.transform.name.PadLeft(2, '0'));
                      somAbreFase.Play();
                   } else {
                      somFaseBloq.Play();

@@ -442,7 +442,7 @@ public class movCam : MonoBehaviour {
 			foreach(GameObject exAtual in Exc){
 				
 				//apaga as excetoes nao encontradas
-				if((Object)exAtual){
+				if(exAtual){
 				
 				
 				//verifica se a excecao esta presente
@@ -483,7 +483,7 @@ public class movCam : MonoBehaviour {
 			//caso seja touch
 			if(Input.touchCount > 0){
 			
-			posTela = (Vector3)Input.GetTouch(0).position;
+			posTela = Input.GetTouch(0).position;
 			
 			}else{
 			
@@ -538,16 +538,16 @@ public class movCam : MonoBehaviour {
 			
 			//caso seja a primeira execucao
 			//encontra qual alvo seguir
-			if(!(Object)AlvoAtual && gameObject.GetComponent<estl>().contTiro == -1){
+			if(!AlvoAtual && gameObject.GetComponent<estl>().contTiro == -1){
 				proximoAlvo();
 			}
 			
 			
 			//caso o alvo exista
-			if((Object)AlvoAtual){
+			if(AlvoAtual){
 			
 			//caso o alvo seja um rigidbody e o alvo ja tenha explodido
-			if((Object)AlvoAtual.rigidbody && alvoExplodiu ){
+			if(AlvoAtual.rigidbody && alvoExplodiu ){
 				
 				//caso a velocidade do alvo seja muito pequena e tenha outro alvo
 				//pra seguir
@@ -563,7 +563,7 @@ public class movCam : MonoBehaviour {
 						
 						
 						//caso ativo tenha movimento
-						if((Object)alvoAt.rigidbody){
+						if(alvoAt.rigidbody){
 							if(alvoAt.rigidbody.velocity.magnitude > 0.2f){
 								
 								//novo alvo
@@ -608,7 +608,7 @@ public class movCam : MonoBehaviour {
 						
 						
 						//caso ativo tenha movimento
-						if((Object)alvoAt.rigidbody){
+						if(alvoAt.rigidbody){
 							if(alvoAt.rigidbody.velocity.magnitude > 0.2f){
 								
 							controN = false;
@@ -746,7 +746,7 @@ public class movCam : MonoBehaviour {
 				
 			if(opcaoRadar){
 				if (GUI.Button (new Rect(0,Screen.height - Screen.height / 12 * 3,Screen.width / 18,Screen.height / 12.5f), imgRadar, stPontos)) {
-				if( !(Object)(gameObject.GetComponent<radar>()) ){
+				if( !gameObject.GetComponent<radar>() ){
 				gameObject.AddComponent<radar>();
 				}
 				} 
@@ -929,7 +929,7 @@ public class movCam : MonoBehaviour {
 		
 		public static int numFase(){
 			
-			return System.Convert.ToInt32(Application.loadedLevelName.ToString().Substring(4 , 3) );
+			return System.Convert.ToInt32(Application.loadedLevelName.Substring(4 , 3) );
 			
 		}
 }

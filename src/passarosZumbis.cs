@@ -47,7 +47,7 @@ public class passarosZumbis : MonoBehaviour {
 				morto = true;
 				Destroy(this.gameObject);
 
-				if((Object)somMorte){
+				if(somMorte){
 					
 				GameObject somCriado = (GameObject)GameObject.Instantiate(somMorte,transform.position,transform.rotation);
 					
@@ -85,7 +85,7 @@ public class passarosZumbis : MonoBehaviour {
 			
 			atualizaSprite();
 		
-			if((Object)somMorte && !somMorte.GetComponent<AudioSource>().isPlaying){
+			if(somMorte && !somMorte.GetComponent<AudioSource>().isPlaying){
 				((GameObject)Instantiate(somMorte,transform.position,transform.rotation)).GetComponent<AudioSource>().Play();
 				}
 			
@@ -98,7 +98,7 @@ public class passarosZumbis : MonoBehaviour {
 		
 		atualizaSprite();
 		
-		if((Object)somMorte && !somMorte.GetComponent<AudioSource>().isPlaying){
+		if(somMorte && !somMorte.GetComponent<AudioSource>().isPlaying){
 				((GameObject)Instantiate(somMorte,transform.position,transform.rotation)).GetComponent<AudioSource>().Play();
 				}
 	

@@ -111,7 +111,7 @@ public class posicionarPontosTriplo : MonoBehaviour {
 			if(ptMov.transform.position.x-4 > cam.Xmin){
 				if(ptMov.transform.position.x+4 < cam.Xmax){
 				ptMov.transform.rotation=new Quaternion (0,180,0,0);
-				((ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles"))as Component).GetComponent<ParticleAnimator>().particleEmitter.emit=false;
+				ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles").GetComponent<ParticleAnimator>().particleEmitter.emit=false;
 				return;
 				}
 			}
@@ -120,7 +120,7 @@ public class posicionarPontosTriplo : MonoBehaviour {
 			if(ptMov.transform.position.x-4 < cam.Xmin){
 				print ("ponta");
 				ptMov.transform.rotation=new Quaternion (180,-270,0,0);
-				((ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles"))as Component).GetComponent<ParticleAnimator>().particleEmitter.emit=false;
+				ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles").GetComponent<ParticleAnimator>().particleEmitter.emit=false;
 				return;
 			}
 		}
@@ -128,7 +128,7 @@ public class posicionarPontosTriplo : MonoBehaviour {
 			if(ptMov.transform.position.x+4 > cam.Xmax){
 				print ("ponta");
 				ptMov.transform.rotation=new Quaternion (-180,-270,0,0);
-				((ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles"))as Component).GetComponent<ParticleAnimator>().particleEmitter.emit=false;
+				ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles").GetComponent<ParticleAnimator>().particleEmitter.emit=false;
 				return;
 			}
 		}
@@ -137,7 +137,7 @@ public class posicionarPontosTriplo : MonoBehaviour {
 				if(ptMov.transform.position.y-4 > cam.Ymin){
 				print ("ponta");
 				ptMov.transform.rotation=new Quaternion (-270,-270,0,0);
-				((ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles"))as Component).GetComponent<ParticleAnimator>().particleEmitter.emit=false;
+				ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles").GetComponent<ParticleAnimator>().particleEmitter.emit=false;
 				return;
 				}
 			}
@@ -146,7 +146,7 @@ public class posicionarPontosTriplo : MonoBehaviour {
 			if(ptMov.transform.position.y-4 < cam.Ymin){
 				print ("ponta");
 				ptMov.transform.rotation=new Quaternion (-270,-180,0,0);
-				((ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles"))as Component).GetComponent<ParticleAnimator>().particleEmitter.emit=false;
+				ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles").GetComponent<ParticleAnimator>().particleEmitter.emit=false;
 				return;
 			}
 		}
@@ -154,7 +154,7 @@ public class posicionarPontosTriplo : MonoBehaviour {
 			if(ptMov.transform.position.y-4 < cam.Ymin){
 				print ("ponta");
 				ptMov.transform.rotation=new Quaternion (270,-180,0,0);
-				((ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles"))as Component).GetComponent<ParticleAnimator>().particleEmitter.emit=false;
+				ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles").GetComponent<ParticleAnimator>().particleEmitter.emit=false;
 				return;
 			}
 		}
@@ -163,33 +163,33 @@ public class posicionarPontosTriplo : MonoBehaviour {
 				if(ptMov.transform.position.y-4 > cam.Ymin){
 				print ("ponta");
 				ptMov.transform.rotation=new Quaternion (270,-270,0,0);
-				((ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles"))as Component).GetComponent<ParticleAnimator>().particleEmitter.emit=false;
+				ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles").GetComponent<ParticleAnimator>().particleEmitter.emit=false;
 				return;
 				}
 			}
 		}
-		((ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles"))as Component).GetComponent<ParticleAnimator>().particleEmitter.emit=true;
+		ptMov.transform.FindChild("alvo").transform.FindChild("SparkleParticles").GetComponent<ParticleAnimator>().particleEmitter.emit=true;
 		ptMov.transform.rotation=new Quaternion (360,0,0,0);
 	}
 	
 	public void finalizar(){	
-		((pt1.transform)as Transform).GetComponent<BoxCollider>().size=new Vector3(0.5f,0.5f,1f);
-		(pt1.transform.GetChild(0) as Transform).renderer.material.color=new Color(0.78f,0.058f,0.086f,1);
+		pt1.transform.GetComponent<BoxCollider>().size=new Vector3(0.5f,0.5f,1f);
+		pt1.transform.GetChild(0).renderer.material.color=new Color(0.78f,0.058f,0.086f,1);
 		pt1.gameObject.GetComponent<sensor>().piscar=true;
 		pt1.gameObject.GetComponent<Light>().color=new Color(0.78f,0.058f,0.086f,1);
-		(pt1.transform.GetChild(1) as Transform).renderer.material.color=new Color(0.78f,0.058f,0.086f,1);
-		((pt2.transform)as Transform).GetComponent<BoxCollider>().size=new Vector3(0.5f,0.5f,1f);
-		((pt3.transform)as Transform).GetComponent<BoxCollider>().size=new Vector3(0.5f,0.5f,1f);
-		((pt4.transform)as Transform).GetComponent<BoxCollider>().size=new Vector3(0.5f,0.5f,1f);
-		((pt5_1.transform)as Transform).GetComponent<BoxCollider>().size=new Vector3(0.75f,0.75f,9f);
-		((pt5_2.transform)as Transform).GetComponent<BoxCollider>().size=new Vector3(0.75f,0.75f,9f);
-		((pt5_3.transform)as Transform).GetComponent<BoxCollider>().size=new Vector3(0.75f,0.75f,9f);
+		pt1.transform.GetChild(1).renderer.material.color=new Color(0.78f,0.058f,0.086f,1);
+		pt2.transform.GetComponent<BoxCollider>().size=new Vector3(0.5f,0.5f,1f);
+		pt3.transform.GetComponent<BoxCollider>().size=new Vector3(0.5f,0.5f,1f);
+		pt4.transform.GetComponent<BoxCollider>().size=new Vector3(0.5f,0.5f,1f);
+		pt5_1.transform.GetComponent<BoxCollider>().size=new Vector3(0.75f,0.75f,9f);
+		pt5_2.transform.GetComponent<BoxCollider>().size=new Vector3(0.75f,0.75f,9f);
+		pt5_3.transform.GetComponent<BoxCollider>().size=new Vector3(0.75f,0.75f,9f);
 		M_1.GetComponent<rotationTriplo>().iniciaContagem();
 		M_2.GetComponent<rotationTriplo>().iniciaContagem();
 		M_3.GetComponent<rotationTriplo>().iniciaContagem();
 		missel3Girar.GetComponent<MisselTriploGirar>().girar=true;
 		this.gameObject.GetComponent<rotation>().enabled=true;
-		((this.gameObject.rigidbody) as Component).rigidbody.isKinematic=false;		
+		this.gameObject.rigidbody.isKinematic=false;		
 		this.gameObject.GetComponent<rotation>().tempoVida=timeVida;
 		pt1.gameObject.GetComponent<sensor>().piscar=true;
 		pt1.gameObject.GetComponent<Light>().color=new Color(0.78f,0.058f,0.086f,1);
@@ -211,32 +211,32 @@ public class posicionarPontosTriplo : MonoBehaviour {
 		Instantiate(cadeado, pt5_2.transform.position+new Vector3(0,3,0),Quaternion.identity);
 		Instantiate(cadeado, pt5_3.transform.position+new Vector3(0,3,0),Quaternion.identity);
 		try{
-			GameObject clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoAtivo"), pt1.transform.position+new Vector3(0,3,0),Quaternion.identity);
+			GameObject clo=(GameObject) Instantiate(Resources.Load("prefabs/misselAlvoAtivo"), pt1.transform.position+new Vector3(0,3,0),Quaternion.identity);
 			clo.gameObject.transform.position=pt1.transform.position;
 			clo.gameObject.transform.parent=GameObject.Find("tiro").gameObject.transform;
 			clo.gameObject.name="misselAlvoAtivo";
 			
-			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), pt2.transform.position+new Vector3(0,0,0),Quaternion.identity);
+			clo=(GameObject) Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"), pt2.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			clo.gameObject.transform.parent=pt2.transform;
 			clo.gameObject.name="misselAlvoStandyBy1";
 			
-			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), pt3.transform.position+new Vector3(0,0,0),Quaternion.identity);
+			clo=(GameObject) Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"), pt3.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			clo.gameObject.transform.parent=pt3.transform;
 			clo.gameObject.name="misselAlvoStandyBy2";
 			
-			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), pt4.transform.position+new Vector3(0,0,0),Quaternion.identity);
+			clo=(GameObject) Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"), pt4.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			clo.gameObject.transform.parent=pt4.transform;
 			clo.gameObject.name="misselAlvoStandyBy3";
 			
-			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), s_1.transform.position+new Vector3(0,0,0),Quaternion.identity);
+			clo=(GameObject) Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"), s_1.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			clo.gameObject.transform.parent=s_1.transform;
 			clo.gameObject.name="misselAlvoStandyBy4";
 			
-			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), s_2.transform.position+new Vector3(0,0,0),Quaternion.identity);
+			clo=(GameObject) Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"), s_2.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			clo.gameObject.transform.parent=s_2.transform;
 			clo.gameObject.name="misselAlvoStandyBy4";
 			
-			clo=(GameObject) Instantiate((GameObject)Resources.Load("prefabs/misselAlvoStandyBy"), s_3.transform.position+new Vector3(0,0,0),Quaternion.identity);
+			clo=(GameObject) Instantiate(Resources.Load("prefabs/misselAlvoStandyBy"), s_3.transform.position+new Vector3(0,0,0),Quaternion.identity);
 			clo.gameObject.transform.parent=s_3.transform;
 			clo.gameObject.name="misselAlvoStandyBy4";
 		}catch (UnityException e){
@@ -249,7 +249,7 @@ public class posicionarPontosTriplo : MonoBehaviour {
 			Destroy(mis);
 		}
 		Destroy(this);
-		((this.transform.parent)as Component).transform.parent=null;
+		this.transform.parent.transform.parent=null;
 		GameObject tir=GameObject.Find("tiro");
 		tir.gameObject.name="Missel atirado";
 		GameObject.Find("Main Camera").GetComponent<movCam>().alvoAtual=1;

@@ -80,9 +80,9 @@ public class rotation : MonoBehaviour {
 			Instantiate(somExplosao,this.transform.position,this.transform.rotation);
 		}
 		Destroy(this.gameObject.transform.parent.gameObject);
-		(((this.transform.GetChild(0).transform.GetChild(0))as Component).GetComponent<ParticleEmitter>()).emit=false;
-		(((this.transform.GetChild(0).transform.GetChild(1))as Component).GetComponent<ParticleEmitter>()).emit=false;
-		((this.transform.GetChild(0).transform)as Transform).parent=null;
+		this.transform.GetChild(0).transform.GetChild(0).GetComponent<ParticleEmitter>().emit=false;
+		this.transform.GetChild(0).transform.GetChild(1).GetComponent<ParticleEmitter>().emit=false;
+		this.transform.GetChild(0).transform.parent=null;
 		}catch{
 			Destroy(this.gameObject);
 		}

@@ -43,7 +43,7 @@ public class tiroSimples : MonoBehaviour {
 		GetComponent<CapsuleCollider>().center=posIni+new Vector3(0,0,-15);//projetando o centro do collider!
 		
 		/*-------- barra de força ----------*/
-		barraForca = (GameObject)Instantiate((GameObject)Resources.Load("prefabs/barraForca"));
+		barraForca = (GameObject)Instantiate(Resources.Load("prefabs/barraForca"));
 		barraForca.transform.position=transform.position+new Vector3(0,8,0);
 		/*----------------som do único disparo de tiro de raios -------------------*/
 		somTiro  = (GameObject)Resources.Load("sons/RaioTiro");
@@ -159,7 +159,7 @@ public class tiroSimples : MonoBehaviour {
 		Instantiate(ol,GameObject.Find("ImgArmaPedra").transform.position+new Vector3(0,0,-5),GameObject.Find("ImgArmaPedra").transform.rotation);
 		GameObject.Find("Main Camera").GetComponent<movCam>().alvoAtual=1;
 		/*----------------- altera centro do collider ----------------------*/
-		Instantiate((GameObject)Resources.Load("prefabs/vacuo"),transform.position,transform.rotation);
+		Instantiate(Resources.Load("prefabs/vacuo"),transform.position,transform.rotation);
 		GetComponent<CapsuleCollider>().center=posIni;//el arteto volta
 		gameObject.GetComponent<CapsuleCollider>().radius=0.7f;
 		gameObject.GetComponent<CapsuleCollider>().height=1.3f;
