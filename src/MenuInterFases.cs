@@ -34,9 +34,9 @@ public class MenuInterFases : MonoBehaviour {
 		text[1]= (Texture)Resources.Load("loading2") ;
 		text[2]= (Texture)Resources.Load("loading3");
 		if(proximo){
-			GameObject rock= (GameObject)Instantiate(Resources.Load("sons/RockMenu"),transform.position,transform.rotation);
+			Instantiate(Resources.Load("sons/RockMenu"),transform.position,transform.rotation);
 		}else{
-			GameObject passa= (GameObject)Instantiate(Resources.Load("sons/NaoPassaFase"),transform.position,transform.rotation);
+			Instantiate(Resources.Load("sons/NaoPassaFase"),transform.position,transform.rotation);
 			gameObject.AddComponent<publicidadeFullScrren>();
 			gameObject.GetComponent<publicidadeFullScrren>().StartFull();
 		}

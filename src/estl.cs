@@ -323,10 +323,9 @@ public class estl : MonoBehaviour {
    }
 
    int saldoLeds() {
-      int tpUsado = contTiro;
-      if (tpUsado <= leds3) {
+      if (contTiro <= leds3) {
          return 3;
-      } else if (tpUsado <= leds2) {
+      } else if (contTiro <= leds2) {
          return 2;
       } else {
          return 1;

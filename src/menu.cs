@@ -26,8 +26,7 @@ public class menu : MonoBehaviour {
       //verifica se é o primeiro acesso
       if (PlayerPrefs.GetString("ID", "0") == "0") {
          System.Random r = new System.Random();
-         int randValue = r.Next(0, 90);
-         string n = randValue.ToString();
+         string n = r.Next(0, 90).ToString();
          n += "-" + r.Next(0, 90).ToString() + "-" + r.Next(0, 90).ToString();
          PlayerPrefs.SetString("ID", n);
       }

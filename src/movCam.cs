@@ -148,8 +148,7 @@ public class movCam : MonoBehaviour {
 	        //define as opcoes do stilo dos textos da tela
 	        stPontos = new GUIStyle();
 	        stPontos.fontStyle = FontStyle.Normal;
-			Font fonte = Resources.Load("berlin-sans-fb-demi-bold", typeof(Font)) as Font;
-		    stPontos.font = fonte;
+		    stPontos.font = Resources.Load("berlin-sans-fb-demi-bold", typeof(Font)) as Font;
 	        stPontos.fontSize = 35;
 	        stPontos.normal.textColor = Color.red;
 			
@@ -390,7 +389,7 @@ public class movCam : MonoBehaviour {
 			
 			ajustaZoom();
 			
-			bool[] controle = LimitePosicao(Vector3.MoveTowards(transform.position, alvoTouch.transform.position, 50 * Time.deltaTime));
+			LimitePosicao(Vector3.MoveTowards(transform.position, alvoTouch.transform.position, 50 * Time.deltaTime));
 		}
 		
 		public void liberaSaidaExcecao(){
@@ -414,7 +413,7 @@ public class movCam : MonoBehaviour {
 			
     		RaycastHit hit;
 			
-			hit = new RaycastHit();;
+			hit = new RaycastHit();
 			Ray ray;
 			
 			//pega a posicao do click na tela em um raio para descobrir na imagem touch
@@ -422,10 +421,9 @@ public class movCam : MonoBehaviour {
 			
 			if (Input.touchCount > 0){
              Touch touch = Input.GetTouch(0);
-			Vector3 tmp = touch.position;
 			
 			
-			ray = camera.ScreenPointToRay(tmp);
+			ray = camera.ScreenPointToRay(touch.position);
 			
 			
 			}else{
@@ -873,7 +871,6 @@ public class movCam : MonoBehaviour {
 				}
 		
 		//ajusta as posicoes da camera
-		float v = 0.005f;
 		
 		transform.position = pos;
 			

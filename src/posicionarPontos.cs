@@ -90,8 +90,7 @@ public class posicionarPontos : MonoBehaviour {
 	}
 	void posicaoManipulador(GameObject ptMov){
 		
-		movCam cam;
-			cam = GameObject.Find("Main Camera").GetComponent<movCam>();
+		movCam cam = GameObject.Find("Main Camera").GetComponent<movCam>();
 		
 		
 		if(ptMov.transform.position.y+4>cam.Ymax && ptMov.transform.position.x-4>cam.Xmin && ptMov.transform.position.x+4<cam.Xmax  ){

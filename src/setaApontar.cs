@@ -18,8 +18,7 @@ public class setaApontar : MonoBehaviour {
 	}
 	
 	void LateUpdate () {
-			Quaternion mira=new Quaternion();
-			mira = Quaternion.LookRotation((transform.position-proximoPt.transform.position),Vector3.forward);
+			Quaternion mira = Quaternion.LookRotation((transform.position-proximoPt.transform.position),Vector3.forward);
 			mira.x = 0;
 			mira.y = 0;
 			transform.rotation = Quaternion.Slerp(transform.rotation,mira,Time.deltaTime*6.5f);

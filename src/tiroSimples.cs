@@ -120,8 +120,7 @@ public class tiroSimples : MonoBehaviour {
 			// Before firing, the bar's red channel pulses between about 0.5 and 1 at 2 units per
 			// second. barraForca is only touched here while seguir is false, because atirar sets
 			// seguir and destroys the bar together.
-			Color COli;
-			COli= new Color(RG,0,0,1);
+			Color COli= new Color(RG,0,0,1);
 			barraForca.transform.GetChild(0).renderer.sharedMaterial.color=COli;
 			RG+=2*Time.deltaTime*m;
 			
@@ -155,8 +154,7 @@ public class tiroSimples : MonoBehaviour {
 			tRaio="prefabs/raiosArma";
 		else
 			tRaio="prefabs/raiosArmaAzul";
-		GameObject ol = (GameObject)Resources.Load(tRaio);
-		Instantiate(ol,GameObject.Find("ImgArmaPedra").transform.position+new Vector3(0,0,-5),GameObject.Find("ImgArmaPedra").transform.rotation);
+		Instantiate(Resources.Load(tRaio),GameObject.Find("ImgArmaPedra").transform.position+new Vector3(0,0,-5),GameObject.Find("ImgArmaPedra").transform.rotation);
 		GameObject.Find("Main Camera").GetComponent<movCam>().alvoAtual=1;
 		/*----------------- altera centro do collider ----------------------*/
 		Instantiate(Resources.Load("prefabs/vacuo"),transform.position,transform.rotation);
