@@ -21,9 +21,9 @@ public class F63MovDentes : MonoBehaviour {
 		if(transform.position.x > posXmax){
 			Vector3 pos = gameObject.transform.position;
 			pos.x = nascer;
-			GameObject prebe=(GameObject) Instantiate(Dente,pos, new Quaternion(0,0,0,0));
-			prebe.GetComponent<F63MovDentes>().velocidade= velocidade;
-			prebe.GetComponent<F63MovDentes>().posXmax= posXmax;
+			GameObject novoDente=(GameObject) Instantiate(Dente,pos, new Quaternion(0,0,0,0));
+			novoDente.GetComponent<F63MovDentes>().velocidade= velocidade;
+			novoDente.GetComponent<F63MovDentes>().posXmax= posXmax;
 			Destroy(gameObject);
 		}
 	}

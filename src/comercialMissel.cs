@@ -24,16 +24,16 @@ public class comercialMissel : MonoBehaviour {
 	
 	void Update () {
 		transform.Translate( 0,velocidade * Time.deltaTime,0 );
-		Quaternion l = new Quaternion();
+		Quaternion mira = new Quaternion();
 		try{
-			l = Quaternion.LookRotation(transform.position - alvo.transform.position, Vector3.forward);
+			mira = Quaternion.LookRotation(transform.position - alvo.transform.position, Vector3.forward);
 		}catch{
 		}
 			// Keeping only z and w leaves a turn about the Z axis, and Slerp closes about 1.5
 			// times deltaTime of the remaining gap each frame.
-			l.x = 0;
-			l.y = 0;
-			transform.rotation = Quaternion.Slerp(transform.rotation, l, Time.deltaTime*1.5f);
+			mira.x = 0;
+			mira.y = 0;
+			transform.rotation = Quaternion.Slerp(transform.rotation, mira, Time.deltaTime*1.5f);
 		tempo += Time.deltaTime;
 		if (tempo >= tempoExplosao){
 			Instantiate (exposao, gameObject.transform.position, exposao.transform.rotation);
@@ -89,11 +89,11 @@ public class comercialMissel : MonoBehaviour {
 
 		// An empty object with a kinematic Rigidbody marks the blast point as the camera's new
 		// AlvoAtual.
-		GameObject target = new GameObject("alvoMissel");
-		target.transform.position = transform.position;
-		target.AddComponent<Rigidbody>();
-		target.rigidbody.isKinematic = true;
-		GameObject.Find("Main Camera").GetComponent<movCam>().AlvoAtual = target;
+		GameObject alvoMissel = new GameObject("alvoMissel");
+		alvoMissel.transform.position = transform.position;
+		alvoMissel.AddComponent<Rigidbody>();
+		alvoMissel.rigidbody.isKinematic = true;
+		GameObject.Find("Main Camera").GetComponent<movCam>().AlvoAtual = alvoMissel;
 		Destroy(gameObject.GetComponent<tiroSimples>());
 		GameObject.Find("Main Camera").GetComponent<movCam>().janelaAberta = true;
 	}

@@ -188,9 +188,9 @@ public class estl : MonoBehaviour {
       } catch {
       }
 
-      GameObject bj = (GameObject)Instantiate(Pedra);
-      bj.name = "tiro";
-      projAtual = bj;
+      GameObject novoTiro = (GameObject)Instantiate(Pedra);
+      novoTiro.name = "tiro";
+      projAtual = novoTiro;
 
       //adiciona filho, limpa parametros e coloca na possição do tiro
       projAtual.transform.parent = GameObject.Find("arma").transform;
@@ -215,9 +215,9 @@ public class estl : MonoBehaviour {
       }
 
       //instancia o objeto tiro com o sprite especifico
-      GameObject bj = (GameObject)Instantiate(balaMetal);
-      bj.name = "tiro";
-      projAtual = bj;
+      GameObject novoTiro = (GameObject)Instantiate(balaMetal);
+      novoTiro.name = "tiro";
+      projAtual = novoTiro;
 
       //adiciona filho, limpa parametros e coloca na possição do tiro
       projAtual.transform.parent = GameObject.Find("arma").transform;
@@ -242,9 +242,9 @@ public class estl : MonoBehaviour {
       }
 
       //instancia o objeto tiro com o sprite especifico
-      GameObject bj = (GameObject)Instantiate(missel);
-      bj.name = "tiro";
-      projAtual = bj;
+      GameObject novoTiro = (GameObject)Instantiate(missel);
+      novoTiro.name = "tiro";
+      projAtual = novoTiro;
 
       //adiciona filho, limpa parametros e coloca na possição do tiro
 
@@ -273,9 +273,9 @@ public class estl : MonoBehaviour {
       }
 
       //instancia o objeto tiro com o sprite especifico
-      GameObject bj = (GameObject)Instantiate(misselTriplo);
-      bj.name = "tiro";
-      projAtual = bj;
+      GameObject novoTiro = (GameObject)Instantiate(misselTriplo);
+      novoTiro.name = "tiro";
+      projAtual = novoTiro;
 
       //adiciona filho, limpa parametros e coloca na possição do tiro
       projAtual.transform.parent = GameObject.Find("arma").transform;

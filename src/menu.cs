@@ -98,27 +98,27 @@ public class menu : MonoBehaviour {
    void LateUpdate() {
       float iDistRaycast = 50;
       if ((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetKeyDown(KeyCode.Mouse0)) {
-         RaycastHit hit2 = new RaycastHit();
+         RaycastHit hit = new RaycastHit();
          Ray ray = Camera.main.ScreenPointToRay(Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition);
          p = ray.origin + ray.direction * iDistRaycast * 10;
-         if (Physics.Raycast(ray, out hit2, iDistRaycast)) {
-            if (hit2.transform.gameObject == sair.gameObject) {
+         if (Physics.Raycast(ray, out hit, iDistRaycast)) {
+            if (hit.transform.gameObject == sair.gameObject) {
                Application.Quit();
                print("sair");
                return;
-            } else if (hit2.transform.tag == "controls") {
-               alvo = GameObject.Find("alvo" + hit2.transform.gameObject.name);
-               pag = Convert.ToInt16(hit2.transform.name);
+            } else if (hit.transform.tag == "controls") {
+               alvo = GameObject.Find("alvo" + hit.transform.gameObject.name);
+               pag = Convert.ToInt16(hit.transform.name);
                somNavegar.Play();
                iniciaPublicidade.BannerMenu();
                return;
-            } else if (hit2.transform.tag == "botao") {
+            } else if (hit.transform.tag == "botao") {
                //é liberado
-               if (PlayerPrefs.GetInt("F0" + hit2.transform.name.PadLeft(2, '0') + "LIB", 0) == 1 || hit2.transform.name == "32" || hit2.transform.name == "1") {
-                  if (Convert.ToInt16(hit2.transform.name) < liberar) {
+               if (PlayerPrefs.GetInt("F0" + hit.transform.name.PadLeft(2, '0') + "LIB", 0) == 1 || hit.transform.name == "32" || hit.transform.name == "1") {
+                  if (Convert.ToInt16(hit.transform.name) < liberar) {
                      //liberado
                      MenuInterFases.iniciaLoading();
-                     Application.LoadLevel("FASE0" + hit2.transform.name.PadLeft(2, '0'));
+                     Application.LoadLevel("FASE0" + hit.transform.name.PadLeft(2, '0'));
                      somAbreFase.Play();
                   } else {
                      somFaseBloq.Play();

@@ -33,52 +33,52 @@ public class mostrarPontos : MonoBehaviour {
    public void mostrarPt(int pts, Vector3 pos) {
       switch (pts) {
          case 10:
-            GameObject p = (GameObject)Instantiate(pt10);
-            p.transform.position = pos;
+            GameObject p10 = (GameObject)Instantiate(pt10);
+            p10.transform.position = pos;
             break;
          case 25:
-            GameObject p1 = (GameObject)Instantiate(pt25);
-            p1.transform.position = pos;
+            GameObject p25 = (GameObject)Instantiate(pt25);
+            p25.transform.position = pos;
             break;
          case 100:
-            GameObject p3 = (GameObject)Instantiate(pt100);
-            p3.transform.position = pos;
+            GameObject p100 = (GameObject)Instantiate(pt100);
+            p100.transform.position = pos;
             break;
          case 200:
-            GameObject p6 = (GameObject)Instantiate(pt200);
-            p6.transform.position = pos;
+            GameObject p200 = (GameObject)Instantiate(pt200);
+            p200.transform.position = pos;
             break;
          case 50:
-            GameObject p9 = (GameObject)Instantiate(pt50);
-            p9.transform.position = pos;
+            GameObject p50 = (GameObject)Instantiate(pt50);
+            p50.transform.position = pos;
             break;
          case 250:
-            GameObject p12 = (GameObject)Instantiate(pt250);
-            p12.transform.position = pos;
+            GameObject p250 = (GameObject)Instantiate(pt250);
+            p250.transform.position = pos;
             break;
          case 500:
-            GameObject p15 = (GameObject)Instantiate(pt500);
-            p15.transform.position = pos;
+            GameObject p500 = (GameObject)Instantiate(pt500);
+            p500.transform.position = pos;
             break;
          case 2500:
-            GameObject p18 = (GameObject)Instantiate(pt2500);
-            p18.transform.position = pos;
+            GameObject p2500 = (GameObject)Instantiate(pt2500);
+            p2500.transform.position = pos;
             break;
          case 4000:
-            GameObject p21 = (GameObject)Instantiate(pt4000);
-            p21.transform.position = pos;
+            GameObject p4000 = (GameObject)Instantiate(pt4000);
+            p4000.transform.position = pos;
             break;
          case 5000:
-            GameObject p24 = (GameObject)Instantiate(pt5000);
-            p24.transform.position = pos;
+            GameObject p5000 = (GameObject)Instantiate(pt5000);
+            p5000.transform.position = pos;
             break;
          case 40:
-            GameObject p27 = (GameObject)Instantiate(pt40);
-            p27.transform.position = pos;
+            GameObject p40 = (GameObject)Instantiate(pt40);
+            p40.transform.position = pos;
             break;
          case 80:
-            GameObject p30 = (GameObject)Instantiate(pt80);
-            p30.transform.position = pos;
+            GameObject p80 = (GameObject)Instantiate(pt80);
+            p80.transform.position = pos;
             break;
       }
    }

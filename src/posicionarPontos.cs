@@ -178,11 +178,10 @@ public class posicionarPontos : MonoBehaviour {
 			Instantiate(cadeado,pt3.transform.position+new Vector3(0,5,0),Quaternion.identity);
 			Instantiate(cadeado,pt4.transform.position+new Vector3(0,5,0),Quaternion.identity);
 			Instantiate(cadeado,pt5.transform.position+new Vector3(0,5,0),Quaternion.identity);
-			GameObject[] meteors;
-			meteors = GameObject.FindGameObjectsWithTag("alvoMissel");
+			GameObject[] alvosMissel = GameObject.FindGameObjectsWithTag("alvoMissel");
 			
-			foreach (GameObject meteor in meteors) {
-				Destroy(meteor);
+			foreach (GameObject alvoMissel in alvosMissel) {
+				Destroy(alvoMissel);
 			}
 			Destroy(this);
 		try{
@@ -206,8 +205,8 @@ public class posicionarPontos : MonoBehaviour {
 			print(e.Message);
 		}
 			transform.parent.transform.parent= null;
-			GameObject tt = GameObject.Find("tiro");
-		    tt.gameObject.name = "Missel atirado";
+			GameObject tiro = GameObject.Find("tiro");
+		    tiro.gameObject.name = "Missel atirado";
 			GameObject.Find("Main Camera").GetComponent<movCam>().alvoAtual = 1;
 	}
 	

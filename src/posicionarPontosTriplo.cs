@@ -244,14 +244,14 @@ public class posicionarPontosTriplo : MonoBehaviour {
 		}
 		
 		Destroy(start);
-		GameObject[] mi=GameObject.FindGameObjectsWithTag("alvoMissel");
-		foreach(GameObject mis in mi){
-			Destroy(mis);
+		GameObject[] alvosMissel=GameObject.FindGameObjectsWithTag("alvoMissel");
+		foreach(GameObject alvoMissel in alvosMissel){
+			Destroy(alvoMissel);
 		}
 		Destroy(this);
 		this.transform.parent.transform.parent=null;
-		GameObject tir=GameObject.Find("tiro");
-		tir.gameObject.name="Missel atirado";
+		GameObject tiro=GameObject.Find("tiro");
+		tiro.gameObject.name="Missel atirado";
 		GameObject.Find("Main Camera").GetComponent<movCam>().alvoAtual=1;
 	}
 	void OnGUI() {

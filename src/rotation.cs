@@ -91,11 +91,11 @@ public class rotation : MonoBehaviour {
 		GameObject.Find("Main Camera").GetComponent<movCam>().recarregar=true;
 		if(M1==null && M2==null && M3==null){
 			GameObject.Find("Main Camera").GetComponent<movCam>().idAlvo=id;
-			GameObject g=new GameObject("alvoMissel");
-			g.transform.position=this.transform.position;
-			g.AddComponent<Rigidbody>();
-			g.rigidbody.isKinematic=true;
-			GameObject.Find("Main Camera").GetComponent<movCam>().AlvoAtual=g;
+			GameObject alvoMissel=new GameObject("alvoMissel");
+			alvoMissel.transform.position=this.transform.position;
+			alvoMissel.AddComponent<Rigidbody>();
+			alvoMissel.rigidbody.isKinematic=true;
+			GameObject.Find("Main Camera").GetComponent<movCam>().AlvoAtual=alvoMissel;
 			Destroy(this.gameObject.GetComponent<tiroSimples>());
 			GameObject.Find("Main Camera").GetComponent<movCam>().janelaAberta=true;
 			Destroy(this.gameObject);

@@ -126,12 +126,12 @@ public class rotationTriplo : MonoBehaviour
 			
 			// A kinematic empty object at the blast point gives the camera a target that survives
 			// the missile being destroyed.
-			GameObject VOID = new GameObject("alvoMissel");
-			VOID.transform.position = transform.position;
-			VOID.AddComponent<Rigidbody>();
-			VOID.rigidbody.isKinematic=true;
+			GameObject alvoMissel = new GameObject("alvoMissel");
+			alvoMissel.transform.position = transform.position;
+			alvoMissel.AddComponent<Rigidbody>();
+			alvoMissel.rigidbody.isKinematic=true;
 			
-			GameObject.Find("Main Camera").GetComponent<movCam>().AlvoAtual	=	VOID;
+			GameObject.Find("Main Camera").GetComponent<movCam>().AlvoAtual	=	alvoMissel;
 			/*------- alterações do tiro simples liberando tiro simples -------*/
 			Destroy(gameObject.GetComponent<tiroSimples>());
 			print("ultimo");
@@ -167,11 +167,11 @@ public class rotationTriplo : MonoBehaviour
 				
 				// If the named missile can't be found, the lookup throws and the camera gets a
 				// kinematic placeholder at this blast point instead.
-				GameObject VOID = new GameObject("alvoMissel");
-				VOID.transform.position = transform.position;
-				VOID.AddComponent<Rigidbody>();
-				VOID.rigidbody.isKinematic=true;
-				GameObject.Find("Main Camera").GetComponent<movCam>().AlvoAtual	=	VOID;/*------ manda a camêra para o objeto no trajeto do último até que um último tiro tenha sido -------*/
+				GameObject alvoMissel = new GameObject("alvoMissel");
+				alvoMissel.transform.position = transform.position;
+				alvoMissel.AddComponent<Rigidbody>();
+				alvoMissel.rigidbody.isKinematic=true;
+				GameObject.Find("Main Camera").GetComponent<movCam>().AlvoAtual	=	alvoMissel;/*------ manda a camêra para o objeto no trajeto do último até que um último tiro tenha sido -------*/
 			}	
 		}
 		/*------ destrói o objeto raiz / tronco do míssel --------*/

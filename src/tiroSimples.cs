@@ -31,10 +31,10 @@ public class tiroSimples : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		arma = GameObject.Find("arma");	
-		System.Collections.ArrayList lara = new System.Collections.ArrayList(1);
-		lara.Add(gameObject);//criando uma lista para adicionar como  uma exeção ao disparo da multitudes simultâneas
+		System.Collections.ArrayList excecoes = new System.Collections.ArrayList(1);
+		excecoes.Add(gameObject);//criando uma lista para adicionar como  uma exeção ao disparo da multitudes simultâneas
 		
-		GameObject.Find("Main Camera").GetComponent<movCam>().Exc=lara;//setando na variável dos air lock de exceções!
+		GameObject.Find("Main Camera").GetComponent<movCam>().Exc=excecoes;//setando na variável dos air lock de exceções!
 		
 		posIni = GetComponent<CapsuleCollider>().center;//guardar o centro inicial!
 		
@@ -120,8 +120,8 @@ public class tiroSimples : MonoBehaviour {
 			// Before firing, the bar's red channel pulses between about 0.5 and 1 at 2 units per
 			// second. barraForca is only touched here while seguir is false, because atirar sets
 			// seguir and destroys the bar together.
-			Color COli= new Color(RG,0,0,1);
-			barraForca.transform.GetChild(0).renderer.sharedMaterial.color=COli;
+			Color cor= new Color(RG,0,0,1);
+			barraForca.transform.GetChild(0).renderer.sharedMaterial.color=cor;
 			RG+=2*Time.deltaTime*m;
 			
 			if(RG<=0.5f){
