@@ -60,13 +60,13 @@ public class cachoeira : MonoBehaviour {
 		}
 	}
 	void OnTriggerEnter(Collider col){
-		print("forÃ§a adicionada");
+		print("força adicionada");
 		col.gameObject.AddComponent<ConstantForce>();
 		col.gameObject.GetComponent<ConstantForce>().force = new Vector3(-8,-15,0);
 
 	}
 	void OnTriggerExit(Collider col){
-		print("forÃ§a Removida");
+		print("força Removida");
 		if (col.gameObject.GetComponent<ConstantForce>())
 			Destroy (col.gameObject.GetComponent<ConstantForce>());
 	}

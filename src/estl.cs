@@ -295,7 +295,7 @@ public class estl : MonoBehaviour {
             //se o tiro é menor que a array tiros
             if (contTiro >= tiros.GetLength(0)) {
                //caso tenha terminado todos os tiros, porem nao a faze...
-               connectBD.enviaEmail_Admin("admin@mail.example", PlayerPrefs.GetString("ID", "NA") + " - NÃ£o passou - " + Application.loadedLevel.ToString(), "");
+               connectBD.enviaEmail_Admin("admin@mail.example", PlayerPrefs.GetString("ID", "NA") + " - Não passou - " + Application.loadedLevel.ToString(), "");
                MenuInterFases.proximo = false;
                MenuInterFases.pause = false;
                gameObject.AddComponent<MenuInterFases>();
